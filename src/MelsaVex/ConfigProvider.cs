@@ -1,0 +1,11 @@
+namespace MelsaVex.Provider.ConfigProvider
+{
+	public enum ISBNHUProviderType
+	{
+		Backup,
+		USBBlocking,
+		PowerUsage,
+		SecurityAppMonitor,
+		AmtGeneralInfo
+	}
+}

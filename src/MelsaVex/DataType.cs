@@ -1,0 +1,7 @@
+namespace MelsaVex.Provider.DataType
+{
+	public enum ISBNHUQueryProviderType
+	{
+		Other
+	}
+}

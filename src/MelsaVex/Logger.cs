@@ -1,0 +1,7 @@
+namespace MelsaVex.Helper.Logger
+{
+	public enum ISBNHULogLevel
+	{
+		Info
+	}
+}
