@@ -14,7 +14,7 @@ namespace MelsaVex.Helper.Constant
 		public const string AmtGeneralInfo = "AmtGeneralInfo";
 	}
 
-	public class QueryContextContant
+	public class QueryContextConstant
 	{
 		public const string Local = "Local";
 		public const string HostName = "HostName";

@@ -20,7 +20,7 @@ namespace MelsaVex.Provider.QueryProvider
 
 		public override bool IsProviderAvailable(ISBNHUBaseProvider.QueryProvider.InventoryQueryContext context)
 		{	
-			object local = context.GetProperty(QueryContextContant.Local);
+			object local = context.GetProperty(QueryContextConstant.Local);
 			if(local != null && String.Compare(local.ToString(), "true", true) == 0)
 			{
 				return true;
@@ -31,7 +31,7 @@ namespace MelsaVex.Provider.QueryProvider
 
 		public override InventoryQueryResult EnumerateInventoryTypes(ISBNHUBaseProvider.QueryProvider.InventoryQueryContext context,ref ArrayList inventoryTypes)
 		{	
-			object local = context.GetProperty(QueryContextContant.Local);
+			object local = context.GetProperty(QueryContextConstant.Local);
 			if(local != null && String.Compare(local.ToString(), "true", true) == 0)
 			{
 				inventoryTypes = new ArrayList();
@@ -47,7 +47,7 @@ namespace MelsaVex.Provider.QueryProvider
 
 			if(inventoryType == InventoryTypeConstant.VPRO)
 			{
-				object local = context.GetProperty(QueryContextContant.Local);
+				object local = context.GetProperty(QueryContextConstant.Local);
 				if(local != null && String.Compare(local.ToString(), "true", true) == 0)
 				{
 					dataFields.Add(DataFieldConstant.Backup);
@@ -67,7 +67,7 @@ namespace MelsaVex.Provider.QueryProvider
 
 		public override InventoryQueryResult QueryInventoryType(ISBNHUBaseProvider.QueryProvider.InventoryQueryContext context, string inventoryType, ref Hashtable inventoryValue)
 		{
-			object hostName = context.GetProperty(QueryContextContant.HostName);
+			object hostName = context.GetProperty(QueryContextConstant.HostName);
 			
 			string _hostName = "";
 			if(hostName != null)
@@ -78,7 +78,7 @@ namespace MelsaVex.Provider.QueryProvider
 
 			if(inventoryType == InventoryTypeConstant.VPRO)
 			{
-				object local = context.GetProperty(QueryContextContant.Local);
+				object local = context.GetProperty(QueryContextConstant.Local);
 				if(local != null && String.Compare(local.ToString(), "true", true) == 0)
 				{
 					DateTime start = DateTime.Now - new TimeSpan(GetDuration(context), 0, 0);
@@ -123,7 +123,7 @@ namespace MelsaVex.Provider.QueryProvider
 
 		public override InventoryQueryResult QueryDataField(ISBNHUBaseProvider.QueryProvider.InventoryQueryContext context, string inventoryType, string dataField, ref string dataValue)
 		{
-			object hostName = context.GetProperty(QueryContextContant.HostName);
+			object hostName = context.GetProperty(QueryContextConstant.HostName);
 			
 			string _hostName = "";
 			if(hostName != null)
@@ -131,7 +131,7 @@ namespace MelsaVex.Provider.QueryProvider
 
 			if(inventoryType == InventoryTypeConstant.VPRO)
 			{
-				object local = context.GetProperty(QueryContextContant.Local);
+				object local = context.GetProperty(QueryContextConstant.Local);
 				if(local != null && String.Compare(local.ToString(), "true", true) == 0)
 				{
 					DateTime start = DateTime.Now - new TimeSpan(GetDuration(context), 0, 0);
@@ -231,7 +231,7 @@ namespace MelsaVex.Provider.QueryProvider
 			int duration = 24;
 			try
 			{
-				object obj = context.GetProperty(QueryContextContant.Duration);
+				object obj = context.GetProperty(QueryContextConstant.Duration);
 				if(obj != null)
 				{
 					duration = Int32.Parse(obj.ToString());
